@@ -252,7 +252,7 @@ namespace UnityEngine {
 
 	// The host's side of the engine: scenes in build order, frames, clicks, and what the last frame drew.
 	public static class Host {
-		public const float frameTime = 1 / 30f;
+		const float frameTime = 1 / 30f;
 		public static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 		public static readonly List<GameObject> objects = new List<GameObject>();
 		public static readonly List<string> draws = new List<string>();

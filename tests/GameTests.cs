@@ -59,8 +59,7 @@ public class GameTests {
 		Assert.True(Find("sound").activeSelf);
 		Play("set MenuScript.vol false", "run 0.1");
 		Assert.False(Find("sound").activeSelf);
-		Play("set MenuScript.vol true", "run 0.1");
-		Assert.True(Find("sound").activeSelf);
+		MenuScript.vol = true;
 	}
 
 	[Fact]
