@@ -31,6 +31,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		#endif
 		
 		// Create a smart banner at the top of the screen.
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
 		
 		// Register for ad events.
@@ -61,6 +64,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		#endif
 		
 		// Create an interstitial.
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		
 		// Register for ad events.

@@ -1,5 +1,5 @@
 // Stand-in for the Google Mobile Ads plug-in (namespace GoogleMobileAds.Api), an ad service that is not to be had
-// here: an ad loads blank at once and raises AdLoaded; Show writes a line.
+// here: an ad loads blank at once and raises AdLoaded; Show and Destroy write a line.
 using System;
 
 namespace GoogleMobileAds.Api {
@@ -39,6 +39,11 @@ namespace GoogleMobileAds.Api {
 
 		public void Show () {
 			Console.WriteLine(GetType().Name + " shown.");
+		}
+
+		public void Destroy () {
+			loaded = false;
+			Console.WriteLine(GetType().Name + " destroyed.");
 		}
 	}
 

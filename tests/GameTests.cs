@@ -56,6 +56,7 @@ public class GameTests {
 		var output = Play("load Menu", "run 0.1");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("BannerView shown.", output);
+		Assert.Equal(1, Times(Play("load Menu", "run 0.1"), "BannerView destroyed."));
 		Assert.True(Find("sound").activeSelf);
 		Play("set MenuScript.vol false", "run 0.1");
 		Assert.False(Find("sound").activeSelf);
@@ -217,6 +218,7 @@ public class GameTests {
 	public void InterstitialIsRequestedOnLoadAndShownOnlyWhenLoaded () {
 		var output = Play("load GamePlay1", "run 0.1");
 		Assert.Contains("HandleInterstitialLoaded event received.", output);
+		Assert.Contains("InterstitialAd destroyed.", output);
 		GoogleMobileAdsDemoScript.interstitial = new InterstitialAd("not loaded");
 		output = Play("set GUI_Controller.missionfailed true", "set GUI_Controller.resume false", "run 0.1");
 		Assert.Contains("Interstitial is not ready yet.", output);
