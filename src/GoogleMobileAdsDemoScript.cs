@@ -30,10 +30,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		string adUnitId = "unexpected_platform";
 		#endif
 		
-		// Create a smart banner at the top of the screen.
 		if (bannerView != null) {
 			bannerView.Destroy ();
 		}
+		// Create a smart banner at the top of the screen.
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Top);
 		
 		// Register for ad events.
@@ -63,10 +63,10 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 		string adUnitId = "unexpected_platform";
 		#endif
 		
-		// Create an interstitial.
 		if (interstitial != null) {
 			interstitial.Destroy ();
 		}
+		// Create an interstitial.
 		interstitial = new InterstitialAd(adUnitId);
 		
 		// Register for ad events.
