@@ -97,7 +97,7 @@ public class GameController : MonoBehaviour {
 
 			var r = playerRadarScript.GetComponent<Radar>();
 			r.DestroypreviousRadarPrefabs();
-			r.callFunction();
+			r.CreateRadarPrefabs();
 		}
 	}
 

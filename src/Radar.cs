@@ -7,7 +7,7 @@ public class Radar : MonoBehaviour {
 	List<GameObject> radarPrefabs = new List<GameObject>();
 
 	// One blip on each live enemy.
-	public void callFunction () {
+	public void CreateRadarPrefabs () {
 		foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("Enemy")) {
 			GameObject blip = Instantiate(radarPrefab);
 			blip.transform.position = enemy.transform.position;
