@@ -189,8 +189,7 @@ public class GUI_Controller : MonoBehaviour
 				if(GUI.Button (new Rect (originalWidth / 2 - 108.5f, originalHeight / 2 + 50, 217, 70), string.Empty, homestyle))
 				{
 					gamestart = true;
-					Radar radar = playerRadarScript.GetComponent<Radar> ();
-					radar.DestroypreviousRadarPrefabs ();
+					playerRadarScript.GetComponent<Radar> ().DestroypreviousRadarPrefabs ();
 					
 					Handheld.SetActivityIndicatorStyle (AndroidActivityIndicatorStyle.Large);
 					Handheld.StartActivityIndicator ();
@@ -288,8 +287,7 @@ public class GUI_Controller : MonoBehaviour
 				if(GUI.Button (new Rect (originalWidth / 2 - 108.5f, originalHeight / 2 + 50, 217, 70), string.Empty, homestyle))
 				{
 					gamestart=true;
-					Radar radar = playerRadarScript.GetComponent<Radar> ();
-					radar.DestroypreviousRadarPrefabs ();
+					playerRadarScript.GetComponent<Radar> ().DestroypreviousRadarPrefabs ();
 					
 					Handheld.SetActivityIndicatorStyle (AndroidActivityIndicatorStyle.Large);
 					Handheld.StartActivityIndicator ();
@@ -330,8 +328,7 @@ public class GUI_Controller : MonoBehaviour
 				if(GUI.Button (new Rect (originalWidth / 2 + 10, originalHeight / 2 - 50, 217, 70), string.Empty, homestyle))
 				{
 					gamestart=true;
-					Radar radar = playerRadarScript.GetComponent<Radar> ();
-					radar.DestroypreviousRadarPrefabs ();
+					playerRadarScript.GetComponent<Radar> ().DestroypreviousRadarPrefabs ();
 					
 					Handheld.SetActivityIndicatorStyle (AndroidActivityIndicatorStyle.Large);
 					Handheld.StartActivityIndicator ();
