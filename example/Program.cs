@@ -52,7 +52,7 @@ public static class Scenes {
 		game.player = new GameObject("player");
 		game.playerRadarScript = radar;
 		game.playerPosition = Enumerable.Range(1, 11).Select(i => new GameObject("startPoint" + i)).ToArray();
-		for (int i = 0; i < 11; i++) {
+		for (int i = 0; i < game.playerPosition.Length; i++) {
 			game.playerPosition[i].transform.position = new Vector3(10 * (i + 1), 0, 0);
 		}
 		game.enemyPackToInstantiate01 = pack01;
